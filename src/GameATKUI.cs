@@ -6,8 +6,7 @@ public class GameATKUI : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // This starting text has a leading space; ApplyATKText writes it without one.
-        ScoreText.GetComponent<TextMeshProUGUI>().text = " ATK : " + Player.GetComponent<IAttackable>().Atk;
+        ScoreText.GetComponent<TextMeshProUGUI>().text = "ATK : " + Player.GetComponentInChildren<IAttackable>().Atk;
 
         GameManager.Instance.AtkChangeAction -= ApplyATKText;
         GameManager.Instance.AtkChangeAction += ApplyATKText;
@@ -18,7 +17,6 @@ public class GameATKUI : MonoBehaviour
     GameObject Player;
     public void ApplyATKText()
     {
-        // Reads Atk from the IAttackable on the Player object itself, not on a child.
-        ScoreText.GetComponent<TextMeshProUGUI>().text = "ATK : " + Player.GetComponent<IAttackable>().Atk;
+        ScoreText.GetComponent<TextMeshProUGUI>().text = "ATK : " + Player.GetComponentInChildren<IAttackable>().Atk;
     }
 }

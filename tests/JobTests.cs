@@ -93,20 +93,19 @@ public class JobTests
     [Fact]
     public void EachRoundEndsInAnItemChoiceUntilTheLastRound()
     {
-        Play("press Start");
+        Assert.Contains("ATK : 1", Play("press Start", "wait 1"));
         string screen = Then(RoundKillingTwo);
         Assert.Contains("1 Round Clear!", screen);
         Assert.Contains("buttons: Pause, Heal, Shield, AtkUp", screen);
         Assert.Equal(Line(screen, "sprites"), Line(Then("wait 10"), "sprites"));
 
-        screen = Then("press Shield");
-        Assert.Contains(" Round 2", screen);
-        Assert.Contains("ShieldIcon1", screen);
+        screen = Then("press AtkUp");
+        Assert.Contains(" Round 2 | ATK : 2", screen);
         Assert.Contains("Monster (9.92, 1)", screen);
         Assert.DoesNotContain("Round Clear!", screen);
 
         Assert.Contains("2 Round Clear!", Then(RoundKillingTwo));
-        Assert.Contains("icons: HpIcon1, HpIcon2, HpIcon3, ShieldIcon1\n", Then("press Heal"));
+        Assert.Contains("icons: HpIcon1, HpIcon2, HpIcon3, ShieldIcon1\n", Then("press Shield"));
         Then(RoundKillingTwo);
         screen = Then("press Heal", "wait 200");
         Assert.Contains(" Round 4", screen);
