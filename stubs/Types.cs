@@ -20,7 +20,9 @@ namespace UnityEngine
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-        public override string ToString() => "(" + x.ToString("0.##") + ", " + y.ToString("0.##") + ")";
+        public override string ToString() => "(" + Show(x) + ", " + Show(y) + ")";
+        // Rounded first, so that a tiny negative shows as 0, not -0.
+        static string Show(float f) => (MathF.Round(f, 2) + 0f).ToString("0.##");
     }
 
     public struct Color
