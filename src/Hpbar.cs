@@ -46,7 +46,8 @@ public class Hpbar : MonoBehaviour
     // Hp 정보 반영
     public void HpInfoChange()
     {
-        // HP and Shield must be 3 or less, since each list is expected to hold three icons.
+        // HP must be 3 or less, since each list is expected to hold three icons; a shield above
+        // that shows only the icons there are.
         for (int i = 0; i < obPlayer.GetComponent<IDamageable>().HP; ++i)
         {
             ListHpIcon[i].SetActive(true);
@@ -58,7 +59,7 @@ public class Hpbar : MonoBehaviour
             ListHpIcon[i].SetActive(false);
         }
 
-        for (int i = 0; i < obPlayer.GetComponent<IDamageable>().Shield; ++i)
+        for (int i = 0; i < obPlayer.GetComponent<IDamageable>().Shield && i < ListShieldIcon.Count; ++i)
         {
             ListShieldIcon[i].SetActive(true);
         }

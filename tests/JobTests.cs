@@ -106,6 +106,9 @@ public class JobTests
 
         Assert.Contains("2 Round Clear!", Then(RoundKillingTwo));
         Assert.Contains("icons: HpIcon1, HpIcon2, HpIcon3, ShieldIcon1\n", Then("press Shield"));
+        // A shield above the three icons shows three.
+        UnityEngine.Object.FindObjectOfType<Player>().GetComponent<IDamageable>().AddShield(3);
+        Assert.Contains("ShieldIcon3\n", Then("wait 1"));
         Then(RoundKillingTwo);
         screen = Then("press Heal", "wait 200");
         Assert.Contains(" Round 4", screen);
