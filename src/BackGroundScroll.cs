@@ -4,7 +4,7 @@ public class BackGroundScroll : MonoBehaviour
 {
     #region Manager
 
-    GameManager cGameNamager;
+    GameManager cGameManager;
     #endregion
 
     [SerializeField]
