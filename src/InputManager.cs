@@ -4,14 +4,14 @@ public class InputManager
 {
     public System.Action keyAction = null;
 
-    bool ActiveIntput = true;
-    public bool SetActiveInput { get { return ActiveIntput; } set { ActiveIntput = value; } }
+    bool ActiveInput = true;
+    public bool SetActiveInput { get { return ActiveInput; } set { ActiveInput = value; } }
 
     public void OnUpdate()
     {
         // Calls keyAction only on frames where some key or mouse button is held and input is
         // enabled.
-        if (Input.anyKey == false || ActiveIntput == false)
+        if (Input.anyKey == false || ActiveInput == false)
             return;
 
         if(keyAction != null)
