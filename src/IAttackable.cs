@@ -32,8 +32,6 @@ public class IAttackable : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        IDamageable com = collision.gameObject.GetComponent<IDamageable>();
-
         // Adds each object only once, so an object that enters twice is still hit at most once per
         // Attack.
         if (colList.Find(x=>x==collision.gameObject) == null)
